@@ -551,9 +551,8 @@ public sealed class FacebookManager : MonoSingleton<FacebookManager>
         {
             FB.LogOut();
             Debug.Log(" ###### FaceBook LogOut~!!!22222222222222222 ");
-            // The caller's callback is passed to WaitLogOut and also invoked right away below, so
-            // it can run twice.
             StartCoroutine(WaitLogOut(callback));
+            return;
         }
 
         if (callback != null)

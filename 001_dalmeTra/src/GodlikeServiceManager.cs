@@ -174,7 +174,7 @@ public sealed class GodlikeServiceManager : MonoSingleton<GodlikeServiceManager>
                        "[AuthorizedToken] = " + (string.IsNullOrEmpty(savedAccountInfo.tocken) ? "(empty)" : "****"));
 
                 ComUtils.SavePlayerPrefs("GodLike", savedAccountInfo, true);
-
+                StartCoroutine(AuthorizeToken(savedAccountInfo.tocken, savedAccountInfo.username));
 
                 OnAuthenticateCallback.Invoke(true, "AuthState Success");
             }

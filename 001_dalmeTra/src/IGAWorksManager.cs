@@ -906,10 +906,10 @@ public sealed class IGAWorksManager : MonoSingleton<IGAWorksManager> {
         var num = 1;
         if (target >= 99999)
             num = 99999;
-        else if (target >= 1000)
-            num = 1000;
         else if (target >= 15000)
             num = 15000;
+        else if (target >= 1000)
+            num = 1000;
         else if (target >= 700)
             num = 700;
         else if (target >= 400)
