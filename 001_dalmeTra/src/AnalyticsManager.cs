@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-using GameCommon;
-using BaseLogin;
 using UnityEngine;
 using dalmeTra.BlueMarbleM.Client;
 using dalmeTra.BlueMarbleM.Client.UI;
-using IGAWorksSDK_Library;
 using Firebase.Analytics;
 
 using UnityHelper;
@@ -2628,6 +2625,11 @@ public sealed class AnalyticsManager : MonoSingleton<AnalyticsManager>
 	//
 	public void StoryPlayResult(int chapterIndex, int stageIndex, bool winner, int clearCondition, int lastTurns, int resultStars)
 	{
+		if (this.EnableToAnalytics == false)
+		{
+			return;
+		}
+
 		//
 		// IGAWorks
 		//

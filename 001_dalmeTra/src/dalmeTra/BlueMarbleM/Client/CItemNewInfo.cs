@@ -1,0 +1,8 @@
+namespace dalmeTra.BlueMarbleM.Client
+{
+    public class CItemNewInfo
+    {
+        public int ItemIdx;
+        public int NameStrIdx;
+    }
+}

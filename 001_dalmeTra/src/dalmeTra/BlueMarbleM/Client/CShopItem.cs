@@ -1,0 +1,9 @@
+namespace dalmeTra.BlueMarbleM.Client
+{
+    public class CShopItem
+    {
+        public int ProductIdx;
+        public int ItemIdx;
+        public int ItemType;
+    }
+}

@@ -1,0 +1,7 @@
+namespace dalmeTra.BlueMarbleM.Client
+{
+    public enum Category
+    {
+        OUTGAMEUI,
+    }
+}

@@ -1,0 +1,7 @@
+namespace dalmeTra.BlueMarbleM.Client
+{
+    public class CharHero : UserItem
+    {
+        public int HeroIdx;
+    }
+}

@@ -1,0 +1,9 @@
+namespace dalmeTra.BlueMarbleM.Client.InAppPurchase
+{
+	public enum ProductType
+	{
+		Consumable,
+		NonConsumable,
+		Subscription,
+	}
+}

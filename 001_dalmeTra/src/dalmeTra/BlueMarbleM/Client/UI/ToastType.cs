@@ -1,0 +1,7 @@
+namespace dalmeTra.BlueMarbleM.Client.UI
+{
+    public enum ToastType
+    {
+        toast_default,
+    }
+}

@@ -1,0 +1,7 @@
+namespace dalmeTra.BlueMarbleM.Client
+{
+    public abstract class UserItem
+    {
+        public int UserIndex;
+    }
+}

@@ -1,0 +1,4 @@
+namespace dalmeTra.BlueMarbleM.Client
+{
+    public delegate void WebResponseCallback(WebResponse.ResponseData response);
+}

@@ -1,0 +1,45 @@
+// Stand-in for Google Play Games sign-in (no Play services here): signs in only the player the host gives.
+using System;
+using UnityEngine;
+
+namespace GooglePlayGames
+{
+    public sealed class PlayGamesPlatform
+    {
+        static string userId, userName;
+
+        public static (string Id, string Name)? HostPlayer;
+        public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
+        public static bool Activated { get; private set; }
+
+        public static PlayGamesPlatform Activate()
+        {
+            Activated = true;
+            return Instance;
+        }
+
+        public void Authenticate(Action<bool, string> callback) => Host.Post(() =>
+        {
+            if (HostPlayer is (string id, string name))
+            {
+                userId = id;
+                userName = name;
+                callback?.Invoke(true, string.Empty);
+            }
+            else
+                callback?.Invoke(false, "Sign-in failed: no player signed in on this device");
+        });
+
+        public bool IsAuthenticated() => userId != null;
+        public string GetUserId() => userId ?? string.Empty;
+        public string GetUserDisplayName() => userName ?? string.Empty;
+        public void SignOut() => userId = userName = null;
+
+        internal static void HostReset()
+        {
+            HostPlayer = null;
+            Activated = false;
+            userId = userName = null;
+        }
+    }
+}
