@@ -1,45 +1,6 @@
-using UnityEngine;
-
 namespace dalmeTra.BlueMarbleM.Client.UI
 {
-    public class UISceneLoading : MonoBehaviour
+    public class UISceneLoading : UISceneLoadingBase<UISceneLoading>
     {
-        public static UISceneLoading Instance { get; private set; }
-
-        public GameObject Panel;
-        public UILabel Message;
-        public UILabel Percent;
-        float progress;
-
-        public float Progress
-        {
-            get { return progress; }
-            set
-            {
-                progress = value;
-                Percent.text = string.Format("{0}%", (int)(value * 100));
-            }
-        }
-
-        void Awake()
-        {
-            Instance = this;
-        }
-
-        void OnDestroy()
-        {
-            if (Instance == this)
-                Instance = null;
-        }
-
-        public void Open()
-        {
-            Panel.SetActive(true);
-        }
-
-        public void Play(string message)
-        {
-            Message.text = message;
-        }
     }
 }
