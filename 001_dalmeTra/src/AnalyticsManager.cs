@@ -929,6 +929,11 @@ public sealed class AnalyticsManager : MonoSingleton<AnalyticsManager>
 	//
 	public void EnterVersus()
 	{
+		if (this.EnableToAnalytics == false)
+		{
+			return;
+		}
+
 		//
 		// IGAWorks
 		//
@@ -1847,6 +1852,11 @@ public sealed class AnalyticsManager : MonoSingleton<AnalyticsManager>
 	//
 	public void EnterSocialInviteFriend()
 	{
+		if (this.EnableToAnalytics == false)
+		{
+			return;
+		}
+
 		//
 		// Firebase
 		//
