@@ -132,11 +132,9 @@ namespace BestHTTP
         HttpRequestMessage Build()
         {
             var target = Uri;
-            string authority = Uri.IsDefaultPort ? Uri.Host : Uri.Authority;
             if (HTTPManager.HostMap.TryGetValue(Uri.Host, out string loopback))
                 target = new Uri("http://" + loopback + Uri.PathAndQuery);
             var message = new HttpRequestMessage(new HttpMethod(MethodType.ToString().ToUpperInvariant()), target);
-            message.Headers.Host = authority;
             message.Options.Set(HTTPManager.ConnectTimeoutKey, ConnectTimeout);
             if (RawData != null)
                 message.Content = new ByteArrayContent(RawData);
