@@ -1,3 +1,4 @@
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -5,7 +6,7 @@ using UnityEngine.Events;
 public sealed class GoogleMobileAdsManager : UnityHelper.MonoSingleton<GoogleMobileAdsManager>
 {
     /// <summary>
-    /// No shown code invokes these events, because every method below is empty.
+    /// Rewarded 광고 로딩이 끝났을 때 호출됩니다 (성공 여부, 실패 메시지).
     /// </summary>
     public UnityAction<bool, string> OnAdLoaded;
     /// <summary>
@@ -42,6 +43,21 @@ public sealed class GoogleMobileAdsManager : UnityHelper.MonoSingleton<GoogleMob
     // Use this for initialization
     protected override void OnAwake()
     {
+        RewardBasedVideoAd ad = RewardBasedVideoAd.Instance;
+        ad.OnAdLoaded += (sender, args) => Loaded(true, string.Empty);
+        ad.OnAdFailedToLoad += (sender, args) => Loaded(false, args.Message);
+        ad.OnAdOpening += (sender, args) => OnAdOpening?.Invoke();
+        ad.OnAdStarted += (sender, args) => OnAdStarted?.Invoke();
+        ad.OnAdClosed += (sender, args) => OnAdClosed?.Invoke();
+        ad.OnAdRewarded += (sender, args) => OnAdRewarded?.Invoke(args.Type, args.Amount);
+        ad.OnAdLeavingApplication += (sender, args) => OnAdLeavingApplication?.Invoke();
+        ad.OnAdCompleted += (sender, args) => OnAdCompleted?.Invoke();
+    }
+
+    private void Loaded(bool success, string message)
+    {
+        IsRequesting = false;
+        OnAdLoaded?.Invoke(success, message);
     }
 
     /// <summary>
@@ -49,6 +65,8 @@ public sealed class GoogleMobileAdsManager : UnityHelper.MonoSingleton<GoogleMob
     /// </summary>
     public void Show()
     {
+        if (IsLoaded)
+            RewardBasedVideoAd.Instance.Show();
     }
 
     /// <summary>
@@ -58,8 +76,7 @@ public sealed class GoogleMobileAdsManager : UnityHelper.MonoSingleton<GoogleMob
     {
         get
         {
-            // Always false, so callers never see an ad ready to show.
-            return false;
+            return RewardBasedVideoAd.Instance.IsLoaded();
         }
     }
 
@@ -69,7 +86,6 @@ public sealed class GoogleMobileAdsManager : UnityHelper.MonoSingleton<GoogleMob
     public bool IsRequesting
     {
         get;
-        // Nothing in this class sets the value, so it stays false.
         private set;
     }
 
@@ -78,5 +94,10 @@ public sealed class GoogleMobileAdsManager : UnityHelper.MonoSingleton<GoogleMob
     /// </summary>
     public void Load(string adUnitId, bool test = false)
     {
+        AdRequest.Builder builder = new AdRequest.Builder();
+        if (test)
+            builder.AddTestDevice(AdRequest.TestDeviceSimulator);
+        IsRequesting = true;
+        RewardBasedVideoAd.Instance.LoadAd(builder.Build(), adUnitId);
     }
 }

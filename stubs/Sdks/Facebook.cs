@@ -55,6 +55,7 @@ namespace Facebook.Unity
         public static readonly Dictionary<string, string> Graph = new Dictionary<string, string>();
         public static List<string> HostAppRequestRecipients;
         public static bool ApprovePurchases;
+        public static bool CancelPurchases;
         public static int AppActivations { get; private set; }
         public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn => AccessToken.CurrentAccessToken != null;
@@ -143,6 +144,7 @@ namespace Facebook.Unity
             Graph.Clear();
             HostAppRequestRecipients = null;
             ApprovePurchases = false;
+            CancelPurchases = false;
             AppActivations = 0;
             IsInitialized = false;
             AccessToken.CurrentAccessToken = null;
@@ -175,9 +177,10 @@ namespace Facebook.Unity
             {
                 var product = Graph.Where(g => g.Key.Split('?')[0] == "app/products").SelectMany(g => JObject.Parse(g.Value)["data"] ?? new JArray())
                     .FirstOrDefault(p => (string)p["product_id"] == productId);
-                string error = !IsLoggedIn ? "Not logged in" : product == null ? "Unknown product: " + productId : !approved ? "Payment declined" : null;
+                bool cancelled = IsLoggedIn && product != null && CancelPurchases;
+                string error = !IsLoggedIn ? "Not logged in" : product == null ? "Unknown product: " + productId : cancelled ? "User canceled the order" : !approved ? "Payment declined" : null;
                 if (error != null)
-                    return new Result { Error = error, RawResult = JsonConvert.SerializeObject(new { error_code = "1", error_message = error, product_id = productId }) };
+                    return new Result { Error = error, Cancelled = cancelled, RawResult = JsonConvert.SerializeObject(new { cancelled, error_code = "1", error_message = error, product_id = productId }) };
                 string token = Guid.NewGuid().ToString("N"), paymentId = Guid.NewGuid().ToString("N");
                 long time = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 var purchases = Purchases();
