@@ -190,7 +190,7 @@ public class LobbyUI_SettingAccountTests : SettingScreen
 
         var expected = string.Format(Str(STR_CATEGORY.SC_MISC, 119), "Facebook", "Owner", User.UserInfo.NickName, "");
         Assert.Equal(expected, Mgr.Popups[0].Message.text);
-        Assert.Empty(Server.Changes);
+        Assert.Equal(0, Server.Changes);
         Assert.Equal(NetworkCommon.AccountType.DEVICE, BaseLogin.Account.AccountType);
         Assert.False(UICamera.ignoreAllEvents);
     }
@@ -208,6 +208,6 @@ public class LobbyUI_SettingAccountTests : SettingScreen
         Assert.False(Mgr.Popups[0].CancelButton.activeSelf);
         TapOk();
         Assert.Empty(Mgr.Popups);
-        Assert.Empty(Server.Changes);
+        Assert.Equal(0, Server.Changes);
     }
 }

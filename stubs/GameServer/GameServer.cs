@@ -38,13 +38,6 @@ namespace Stubs
             public string AccountId;
         }
 
-        public sealed class AccountChange
-        {
-            public long UserId;
-            public int AccountType;
-            public string AccountId;
-        }
-
         readonly HttpListener listener = new HttpListener();
         readonly object gate = new object();
         readonly Dictionary<string, string> siteTokens = new Dictionary<string, string>();
@@ -54,7 +47,7 @@ namespace Stubs
         public readonly List<Member> Members = new List<Member>();
         public readonly List<SettingSave> SettingSaves = new List<SettingSave>();
         public readonly List<Leave> Leaves = new List<Leave>();
-        public readonly List<AccountChange> Changes = new List<AccountChange>();
+        public int Changes;
         public bool FailNext;
         public int Port { get; }
 
@@ -215,7 +208,7 @@ namespace Stubs
                     caller.Links[accountType] = account;
                     caller.LoginType = accountType;
                     caller.ChangeAccountCnt++;
-                    Changes.Add(new AccountChange { UserId = caller.UserId, AccountType = accountType, AccountId = account });
+                    Changes++;
                     return Ok(new JObject { ["changeAccountCnt"] = caller.ChangeAccountCnt });
             }
             return null;

@@ -61,9 +61,6 @@ namespace BestHTTP
     public sealed class HTTPRequest : IEnumerator
     {
         readonly List<KeyValuePair<string, string>> headers = new List<KeyValuePair<string, string>>();
-        readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-
-        public HTTPRequest(Uri uri, OnRequestFinishedDelegate callback) : this(uri, HTTPMethods.Get, callback) { }
 
         public HTTPRequest(Uri uri, HTTPMethods methodType, OnRequestFinishedDelegate callback)
         {
@@ -81,7 +78,6 @@ namespace BestHTTP
         public Exception Exception { get; private set; }
 
         public void AddHeader(string name, string value) => headers.Add(new KeyValuePair<string, string>(name, value));
-        public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
 
         public HTTPRequest Send()
         {
@@ -138,8 +134,6 @@ namespace BestHTTP
             message.Options.Set(HTTPManager.ConnectTimeoutKey, ConnectTimeout);
             if (RawData != null)
                 message.Content = new ByteArrayContent(RawData);
-            else if (fields.Count > 0)
-                message.Content = new FormUrlEncodedContent(fields);
             foreach (var header in headers)
                 if (!message.Headers.TryAddWithoutValidation(header.Key, header.Value) && message.Content != null)
                 {

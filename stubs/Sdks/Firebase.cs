@@ -70,7 +70,6 @@ namespace Firebase.Messaging
 {
     public class FirebaseMessage
     {
-        public IDictionary<string, string> Data { get; set; } = new Dictionary<string, string>();
     }
 
     public sealed class TokenReceivedEventArgs : EventArgs

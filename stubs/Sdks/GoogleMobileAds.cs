@@ -5,13 +5,6 @@ using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
-    public static class MobileAds
-    {
-        public static string AppId { get; private set; }
-        public static void Initialize(string appId) => AppId = appId;
-        internal static void HostReset() => AppId = null;
-    }
-
     public class AdRequest
     {
         public const string TestDeviceSimulator = "SIMULATOR";

@@ -6,24 +6,16 @@ namespace GooglePlayGames
 {
     public sealed class PlayGamesPlatform
     {
-        static string userId, userName;
+        static string userId;
 
         public static (string Id, string Name)? HostPlayer;
         public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
-        public static bool Activated { get; private set; }
-
-        public static PlayGamesPlatform Activate()
-        {
-            Activated = true;
-            return Instance;
-        }
 
         public void Authenticate(Action<bool, string> callback) => Host.Post(() =>
         {
             if (HostPlayer is (string id, string name))
             {
                 userId = id;
-                userName = name;
                 callback?.Invoke(true, string.Empty);
             }
             else
@@ -32,14 +24,12 @@ namespace GooglePlayGames
 
         public bool IsAuthenticated() => userId != null;
         public string GetUserId() => userId ?? string.Empty;
-        public string GetUserDisplayName() => userName ?? string.Empty;
-        public void SignOut() => userId = userName = null;
+        public void SignOut() => userId = null;
 
         internal static void HostReset()
         {
             HostPlayer = null;
-            Activated = false;
-            userId = userName = null;
+            userId = null;
         }
     }
 }

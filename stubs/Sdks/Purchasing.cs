@@ -94,7 +94,6 @@ namespace UnityEngine.Purchasing
         public bool availableToPurchase => !UnityPurchasing.HostUnavailable.Contains(definition.id);
         public string transactionID { get; internal set; }
         public string receipt { get; internal set; }
-        public bool hasReceipt => !string.IsNullOrEmpty(receipt);
     }
 
     public class ProductCollection

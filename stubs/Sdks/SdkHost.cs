@@ -18,6 +18,5 @@ public static class SdkHost
         BestHTTP.HTTPManager.HostReset();
         GooglePlayGames.PlayGamesPlatform.HostReset();
         GoogleMobileAds.Api.RewardBasedVideoAd.HostReset();
-        GoogleMobileAds.Api.MobileAds.HostReset();
     }
 }

@@ -110,10 +110,8 @@ public struct UniWebViewMessage
     {
         this.rawMessage = rawMessage;
         int at = rawMessage.IndexOf("://", StringComparison.Ordinal);
-        scheme = at < 0 ? string.Empty : rawMessage.Substring(0, at);
         string rest = at < 0 ? rawMessage : rawMessage.Substring(at + 3);
         int q = rest.IndexOf('?');
-        path = Uri.UnescapeDataString(q < 0 ? rest : rest.Substring(0, q));
         args = new Dictionary<string, string>();
         if (q >= 0)
             foreach (string pair in rest.Substring(q + 1).Split('&', StringSplitOptions.RemoveEmptyEntries))
@@ -124,8 +122,6 @@ public struct UniWebViewMessage
     }
 
     public string rawMessage { get; }
-    public string scheme { get; }
-    public string path { get; }
     public Dictionary<string, string> args { get; }
 
     public override string ToString() => rawMessage;

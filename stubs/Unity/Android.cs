@@ -45,7 +45,6 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) => Answer(methodName, args, false);
         public T Call<T>(string methodName, params object[] args) => As<T>(Answer(methodName, args, false));
-        public void CallStatic(string methodName, params object[] args) => Answer(methodName, args, true);
         public T CallStatic<T>(string methodName, params object[] args) => As<T>(Answer(methodName, args, true));
         public T GetStatic<T>(string fieldName) => As<T>(Answer(fieldName, null, true));
 
@@ -58,28 +57,12 @@ namespace UnityEngine
             switch ((isStatic ? "static " : "") + className + "." + name)
             {
                 case "static com.unity3d.player.UnityPlayer.currentActivity": return Of("android.app.Activity");
-                case "static android.content.Context.CLIPBOARD_SERVICE": return "clipboard";
-                case "static android.content.Context.ALARM_SERVICE": return "alarm";
-                case "static android.app.AlarmManager.RTC": return 1;
-                case "static android.app.AlarmManager.RTC_WAKEUP": return 0;
-                case "static android.app.PendingIntent.FLAG_CANCEL_CURRENT": return 0x10000000;
-                case "static android.app.PendingIntent.FLAG_ONE_SHOT": return 0x40000000;
-                case "static android.app.PendingIntent.FLAG_UPDATE_CURRENT": return 0x08000000;
-                case "static android.app.PendingIntent.FLAG_IMMUTABLE": return 0x04000000;
-                case "static android.content.Intent.FLAG_ACTIVITY_NEW_TASK": return 0x10000000;
-                case "static android.content.Intent.FLAG_ACTIVITY_CLEAR_TASK": return 0x8000;
                 case "static java.lang.System.currentTimeMillis": return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-                case "static java.lang.System.exit": Application.Quit(); return null;
-                case "static android.content.ClipData.newPlainText": return Of("android.content.ClipData", a[1]?.ToString());
                 case "static android.app.PendingIntent.getActivity": return Of("android.app.PendingIntent", a[2]);
-                case "android.app.Activity.getApplicationContext": return this;
                 case "android.app.Activity.getPackageName": return AndroidDevice.PackageName;
                 case "android.app.Activity.getPackageManager": return Of("android.content.pm.PackageManager");
                 case "android.content.pm.PackageManager.getLaunchIntentForPackage": return (string)a[0] == AndroidDevice.PackageName ? Of("android.content.Intent", a[0]) : null;
-                case "android.content.Intent.addFlags":
-                case "android.content.Intent.setFlags": return this;
                 case "android.content.ClipboardManager.setText": AndroidDevice.Clipboard = a[0]?.ToString(); return null;
-                case "android.content.ClipboardManager.setPrimaryClip": AndroidDevice.Clipboard = (string)((AndroidJavaObject)a[0]).value; return null;
                 case "android.app.Activity.getSystemService":
                     switch ((string)a[0])
                     {

@@ -70,12 +70,6 @@ namespace UnityEngine
             }
             return prefab as T ?? prefab.GetComponent<T>();
         }
-
-        public void Unload(bool unloadAllLoadedObjects)
-        {
-            assets = null;
-            loaded.Clear();
-        }
     }
 
     static class View

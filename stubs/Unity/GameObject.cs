@@ -11,10 +11,6 @@ namespace UnityEngine
         internal bool active = true, live, ddol;
         readonly Transform mTransform;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, true)
         {
         }
@@ -104,12 +100,6 @@ namespace UnityEngine
             return r.ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            var all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var r = new List<T>();
@@ -193,16 +183,6 @@ namespace UnityEngine
         {
             return go.GetComponent<T>();
         }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return go.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return go.GetComponentsInChildren<T>(includeInactive);
-        }
     }
 
     public class Behaviour : Component
@@ -248,10 +228,8 @@ namespace UnityEngine
         internal Transform mParent;
         internal readonly List<Transform> children = new List<Transform>();
         [SerializeField] Vector3 mPosition;
-        [SerializeField] Vector3 mScale = Vector3.one;
 
         public Vector3 localPosition { get { return mPosition; } set { mPosition = value; } }
-        public Vector3 localScale { get { return mScale; } set { mScale = value; } }
         public Transform parent { get { return mParent; } set { SetParent(value); } }
         public Transform root => mParent == null ? this : mParent.root;
         public int childCount => children.Count;

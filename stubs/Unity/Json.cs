@@ -12,9 +12,6 @@ namespace UnityEngine
         static readonly JsonSerializerSettings settings = new JsonSerializerSettings { ContractResolver = new FieldsOnly() };
 
         public static T FromJson<T>(string json) => JsonConvert.DeserializeObject<T>(json, settings);
-        public static object FromJson(string json, Type type) => JsonConvert.DeserializeObject(json, type, settings);
-        public static string ToJson(object obj) => ToJson(obj, false);
-        public static string ToJson(object obj, bool prettyPrint) => JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
 
         sealed class FieldsOnly : DefaultContractResolver
         {

@@ -8,9 +8,7 @@ namespace UnityEngine
     {
         internal static double now;
 
-        public static float time => (float)now;
         public static float deltaTime => Host.FrameStep * timeScale;
-        public static float unscaledDeltaTime => Host.FrameStep;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
     }
@@ -28,19 +26,14 @@ namespace UnityEngine
         public static void LogException(Exception exception) => Write("Exception: ", exception);
         public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
     }
 
     public enum RuntimePlatform
     {
         OSXEditor = 0,
-        OSXPlayer = 1,
         WindowsPlayer = 2,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
     }
 
     public static class Application
@@ -49,7 +42,6 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static bool QuitRequested { get; internal set; }
         public static int targetFrameRate { get; set; } = -1;
-        public static string version { get; set; } = "1.0";
 
         public static void Quit()
         {
@@ -91,21 +83,14 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; private set; }
-        public static int height { get; private set; }
-        public static bool fullScreen { get; set; }
         public static int sleepTimeout { get; set; }
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
-            Screen.width = width;
-            Screen.height = height;
-            fullScreen = fullscreen;
         }
 
         internal static void Reset()
         {
-            SetResolution(1920, 1080, true);
             sleepTimeout = SleepTimeout.SystemSetting;
         }
 
@@ -117,11 +102,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Return = 13,
         Escape = 27,
-        Space = 32
     }
 
     public static class Input
@@ -143,7 +124,6 @@ namespace UnityEngine
         }
 
         public static Vector3 zero => new Vector3(0f, 0f, 0f);
-        public static Vector3 one => new Vector3(1f, 1f, 1f);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
@@ -152,19 +132,6 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Vector3 v && this == v;
         public override int GetHashCode() => (x, y, z).GetHashCode();
         public override string ToString() => string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
-    }
-
-    public struct Vector2
-    {
-        public float x, y;
-
-        public Vector2(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-        }
-
-        public static Vector2 zero => new Vector2(0f, 0f);
     }
 
     public struct Color
@@ -180,7 +147,6 @@ namespace UnityEngine
         }
 
         public static Color white => new Color(1f, 1f, 1f);
-        public static Color black => new Color(0f, 0f, 0f);
         public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
         public static bool operator !=(Color x, Color y) => !(x == y);
         public override bool Equals(object other) => other is Color c && this == c;
@@ -196,11 +162,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-
         public HeaderAttribute(string header)
         {
-            this.header = header;
         }
     }
 

@@ -20,20 +20,13 @@ public class UILabel : UIWidget
     public string text { get { return mText; } set { mText = value ?? ""; } }
 }
 
-public class UISprite : UIWidget
-{
-    public string spriteName;
-}
-
 public class UIPanel : MonoBehaviour
 {
     public int depth;
-    public float alpha = 1f;
 }
 
 public class UIGrid : MonoBehaviour
 {
-    public float cellWidth = 200f;
     public float cellHeight = 200f;
     public bool hideInactive;
     public bool repositionNow;
@@ -287,22 +280,6 @@ public class EventDelegate
         mMethodName = methodName;
     }
 
-    public MonoBehaviour target { get { return mTarget; } set { mTarget = value; mCallback = null; mParameters = null; } }
-    public string methodName { get { return mMethodName; } set { mMethodName = value; mCallback = null; mParameters = null; } }
-
-    public Parameter[] parameters
-    {
-        get
-        {
-            if (mParameters == null)
-            {
-                var m = mTarget ? Engine.Method(mTarget.GetType(), mMethodName, -1) : null;
-                mParameters = m == null ? new Parameter[0] : m.GetParameters().Select(_ => new Parameter()).ToArray();
-            }
-            return mParameters;
-        }
-    }
-
     public bool Execute()
     {
         if (mCallback != null)
@@ -358,15 +335,6 @@ public class EventDelegate
         return System.Convert.ChangeType(v, t, CultureInfo.InvariantCulture);
     }
 
-    bool Same(EventDelegate o)
-    {
-        if (mCallback != null || o.mCallback != null)
-        {
-            return mCallback == o.mCallback;
-        }
-        return ReferenceEquals(mTarget, o.mTarget) && mMethodName == o.mMethodName;
-    }
-
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null)
@@ -394,39 +362,4 @@ public class EventDelegate
             i++;
         }
     }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback) => Add(list, callback, false);
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
-    {
-        var d = new EventDelegate(callback) { oneShot = oneShot };
-        Add(list, d, oneShot);
-        return list.First(x => x.Same(d));
-    }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev) => Add(list, ev, ev.oneShot);
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
-    {
-        if (!list.Any(x => x.Same(ev)))
-        {
-            ev.oneShot = oneShot;
-            list.Add(ev);
-        }
-    }
-
-    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-    {
-        list.Clear();
-        return Add(list, callback);
-    }
-
-    public static void Set(List<EventDelegate> list, EventDelegate del)
-    {
-        list.Clear();
-        list.Add(del);
-    }
-
-    public static bool Remove(List<EventDelegate> list, Callback callback) => list.RemoveAll(x => x.mCallback == callback) > 0;
-    public static bool Remove(List<EventDelegate> list, EventDelegate ev) => list.RemoveAll(x => x.Same(ev)) > 0;
 }

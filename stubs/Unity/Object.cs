@@ -126,18 +126,6 @@ namespace UnityEngine
             return (T)map[original];
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (var c in Engine.Live())
-            {
-                if (c is T t && c.gameObject.activeInHierarchy)
-                {
-                    return t;
-                }
-            }
-            return null;
-        }
-
         static GameObject CloneTree(GameObject s, Dictionary<Object, Object> map)
         {
             var g = new GameObject(s.name, false) { active = s.active };

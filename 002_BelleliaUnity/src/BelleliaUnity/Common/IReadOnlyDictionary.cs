@@ -11,7 +11,5 @@ namespace BelleliaUnity.Common
 
 		ICollection<TK> Keys { get; }
 		T this[TK key] { get; }
-		bool ContainsKey(TK key);
-		int Count { get; }
 	}
 }
