@@ -11,5 +11,7 @@ namespace BelleliaUnity.Common
 
 		ICollection<TK> Keys { get; }
 		T this[TK key] { get; }
+		bool ContainsKey(TK key);
+		int Count { get; }
 	}
 }
