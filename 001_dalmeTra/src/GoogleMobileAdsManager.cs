@@ -54,6 +54,19 @@ public sealed class GoogleMobileAdsManager : UnityHelper.MonoSingleton<GoogleMob
         ad.OnAdCompleted += (sender, args) => OnAdCompleted?.Invoke();
     }
 
+    // The ad is shared across scenes: a destroyed manager stops relaying it.
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        OnAdLoaded = null;
+        OnAdOpening = null;
+        OnAdStarted = null;
+        OnAdClosed = null;
+        OnAdRewarded = null;
+        OnAdLeavingApplication = null;
+        OnAdCompleted = null;
+    }
+
     private void Loaded(bool success, string message)
     {
         IsRequesting = false;

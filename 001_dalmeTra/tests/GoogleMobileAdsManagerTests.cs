@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using GoogleMobileAds.Api;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class GoogleMobileAdsManagerTests : GameTest
@@ -23,6 +24,8 @@ public class GoogleMobileAdsManagerTests : GameTest
     public void Load_ThenShow_RaisesEventsWithReward()
     {
         RewardBasedVideoAd.HostReward = new Reward { Type = "coin", Amount = 30 };
+        Manager();
+        SceneManager.LoadScene("Lobby");
         var ads = Manager();
         ads.Load("unit-1", true);
         Assert.True(ads.IsRequesting);

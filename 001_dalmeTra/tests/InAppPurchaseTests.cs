@@ -100,15 +100,18 @@ public class InAppPurchaseTests : GameTest
         Assert.Equal((productId, reason, reason.ToString(), ""), (r.ProductId, r.PurchaseFailureReason, r.Error, r.Receipt));
     }
 
-    [Fact]
-    public void Google_ApprovedPurchaseValidatedThroughChannelReceipt()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void Google_ApprovedPurchase_PlainOrValidatedThroughChannelReceipt(bool unityChannel)
     {
         Iap.UnityPurchasing.ApprovePurchases = true;
+        Iap.UnityPurchasing.HostUnityChannel = unityChannel;
         var iap = Store(typeof(GoogleInAppPurchase), "gem_100");
         Assert.Equal(("True:", "gem_100"), (inits.Single(), iap.GetProductById("gem_100").Id));
         var r = Buy(iap, "gem_100");
         Assert.True(r.Success);
-        Assert.NotEmpty(r.Signature);
+        Assert.Equal(unityChannel, !string.IsNullOrEmpty(r.Signature));
         var receipt = JsonUtility.FromJson<Iap.UnifiedReceipt>(r.Receipt);
         Assert.Equal(("GooglePlay", r.TransactionID, "gem_100"), (receipt.Store, receipt.TransactionID, r.ProductId));
     }

@@ -150,14 +150,26 @@ public class LobbyUI_SettingAccountTests : SettingScreen
     }
 
     [Fact]
-    public void CouponOpensItsPopup()
+    public void CouponOpensItsPopup_BackOrCloseRemovesOnlyThePopup()
     {
         Server.AddMember("Ann", 0, "device-1").Coupon = 1;
-        OpenSettings();
+        var view = OpenSettings();
+        const string coupon = "UI_Lobby/UiCenter/UI_CouponInputPopup";
 
         Tap("SortList/Coupon");
+        Assert.NotNull(Host.Find(coupon));
+        Host.Back();
+        Assert.False(Host.RunUntil(() => Server.SettingSaves.Count > 0, 1f));
+        Assert.Null(Host.Find(coupon));
+        Assert.Equal(new[] { view }, Mgr.Views);
+        Assert.Equal(7, Host.Find("UI_Lobby/TopMenu").GetComponent<UIPanel>().depth);
 
-        Assert.NotNull(Host.Find("UI_Lobby/UiCenter/UI_CouponInputPopup"));
+        Tap("SortList/Coupon");
+        Host.Tap(Host.Find(coupon + "/Close"));
+        Host.Frames(2);
+        Assert.Null(Host.Find(coupon));
+        Assert.Equal(new[] { view }, Mgr.Views);
+        Assert.Empty(Server.SettingSaves);
     }
 
     [Fact]

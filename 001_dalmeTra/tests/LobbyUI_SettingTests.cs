@@ -87,6 +87,8 @@ public class LobbyUI_SettingTests : SettingScreen
         Assert.Equal(1, Config.TargetFrameRate);
         Assert.Equal(30, Application.targetFrameRate);
         Assert.True(On("Options/FrameRate/Low") && !On("Options/FrameRate/High"));
+        Tap("Options/Resolution/Low");
+        Assert.Equal(540, Screen.height);
         Tap("Options/BGM/Off");
         Assert.Equal(0, Config.BackgroundVolume);
         Assert.Equal(0f, SoundManager.Instance.BackgroundVolume);

@@ -128,6 +128,7 @@ namespace UnityEngine.Purchasing
     public abstract class UnityPurchasing
     {
         public static bool ApprovePurchases;
+        public static bool HostUnityChannel;
         public static string HostCurrency = "KRW";
         public static readonly Dictionary<string, ProductMetadata> HostMetadata = new Dictionary<string, ProductMetadata>();
         public static readonly HashSet<string> HostUnavailable = new HashSet<string>();
@@ -148,6 +149,7 @@ namespace UnityEngine.Purchasing
         internal static void HostReset()
         {
             ApprovePurchases = false;
+            HostUnityChannel = false;
             HostCurrency = "KRW";
             HostMetadata.Clear();
             HostUnavailable.Clear();
@@ -164,7 +166,8 @@ namespace UnityEngine.Purchasing
 
         public ProductCollection products { get; }
 
-        public T GetExtension<T>() where T : IStoreExtension => this is T extension ? extension : default;
+        public T GetExtension<T>() where T : IStoreExtension
+            => typeof(T) == typeof(IUnityChannelExtensions) && !UnityPurchasing.HostUnityChannel ? default : this is T extension ? extension : default;
 
         public string GetLastPurchaseError() => lastError;
 

@@ -84,14 +84,21 @@ namespace UnityEngine
     public static class Screen
     {
         public static int sleepTimeout { get; set; }
+        public static int width { get; private set; }
+        public static int height { get; private set; }
+        public static bool fullScreen { get; private set; }
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
+            Screen.width = width;
+            Screen.height = height;
+            fullScreen = fullscreen;
         }
 
         internal static void Reset()
         {
             sleepTimeout = SleepTimeout.SystemSetting;
+            SetResolution(0, 0, false);
         }
 
         static Screen()

@@ -1,8 +1,8 @@
-using UnityEngine;
+using UnityHelper;
 
 namespace dalmeTra.BlueMarbleM.Client.UI
 {
-    public class UI_CouponInputPopup : MonoBehaviour
+    public class UI_CouponInputPopup : ViewController
     {
         LobbyUI_Setting setting;
 
@@ -13,7 +13,12 @@ namespace dalmeTra.BlueMarbleM.Client.UI
 
         public void OnClickClose()
         {
-            Destroy(gameObject);
+            SingletonGO<ViewControllerMGR>.Instance.RemoveViewController(this, true);
+        }
+
+        protected override void BackButton()
+        {
+            OnClickClose();
         }
     }
 }
