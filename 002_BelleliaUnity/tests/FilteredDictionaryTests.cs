@@ -86,14 +86,14 @@ public class FilteredDictionaryTests
     [InlineData(false, true, "+bob", 1)]
     [InlineData(true, false, "-bob", 0)]
     [InlineData(true, true, "~bob.Speaking", 1)]
-    [InlineData(false, false, "~bob.Speaking", 0)]
+    [InlineData(false, false, null, 0)]
     public void UpdateMovesKeyAcrossTheFilter(bool before, bool after, string raised, int count)
     {
         var bob = new Speaker("bob", before);
         _source["bob"] = bob;
         var view = View();
         bob.Speaking = after;
-        Assert.Equal(new[] { raised }, _events);
+        Assert.Equal(raised == null ? new string[0] : new[] { raised }, _events);
         Assert.Equal(count, view.Count);
     }
 }

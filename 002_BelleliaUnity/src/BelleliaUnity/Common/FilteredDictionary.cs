@@ -77,7 +77,7 @@ namespace BelleliaUnity.Common
 
 		/// <summary>
 		/// An update can move a key across the filter: newly matching keys raise an add, keys no
-		/// longer matching raise a remove, and only the rest raise AfterValueUpdated.
+		/// longer matching raise a remove, and only keys that stay in the view raise AfterValueUpdated.
 		/// </summary>
 		void SourceOnAfterValueUpdated(object sender, ValueEventArg<TK, T> valueEventArg)
 		{
@@ -93,10 +93,8 @@ namespace BelleliaUnity.Common
 				BeforeKeyRemoved?.Invoke(this, new KeyEventArg<TK>(valueEventArg.Key));
 				_items.Remove(valueEventArg.Key);
 			}
-			else
+			else if (contained)
 			{
-				// This branch also runs when the value fails the filter and was never contained,
-				// so listeners can see updates for keys outside the view.
 				AfterValueUpdated?.Invoke(this, valueEventArg);
 			}
 		}
