@@ -447,12 +447,9 @@ public sealed class FacebookManager : MonoSingleton<FacebookManager>
 
         FB.AppRequest(message, null, filters, exFilters, 0, title, data, (IAppRequestResult result) => {
 
-            // Parsing happens before the error check, so it runs on RawResult even when the
-            // request failed.
-            IDictionary resultDeserializeObject = JsonConvert.DeserializeObject<IDictionary>(result.RawResult);
-
             if (string.IsNullOrEmpty(result.Error) && !string.IsNullOrEmpty(result.RawResult))
             {
+                IDictionary resultDeserializeObject = JsonConvert.DeserializeObject<IDictionary>(result.RawResult);
 
                 LastResult = ResultType.Success;
 
@@ -514,8 +511,8 @@ public sealed class FacebookManager : MonoSingleton<FacebookManager>
                     Debug.LogError(msg);
                     IDictionary resultData = JsonConvert.DeserializeObject<IDictionary>(result.RawResult);
                     // The friends list sits under friends.data in the response, so it is unwrapped
-                    // in two steps.
-                    IDictionary friends = JsonConvert.DeserializeObject<IDictionary>(resultData["friends"].ToString());
+                    // in two steps. Without the friends permission there is no friends section: no friends.
+                    IDictionary friends = JsonConvert.DeserializeObject<IDictionary>((resultData["friends"] ?? "{\"data\":[]}").ToString());
                     JsonData list = JsonMapper.ToObject(friends["data"].ToString());
 
                     for (int i = 0; i < list.Count; i++)

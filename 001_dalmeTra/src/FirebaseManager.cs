@@ -4,6 +4,7 @@ using UnityHelper;
 using Firebase;
 using Firebase.Analytics;
 using Firebase.Messaging;
+using Firebase.Extensions;
 using dalmeTra.BlueMarbleM.Client;
 
 [Persistent(true)]
@@ -15,6 +16,8 @@ public sealed class FirebaseManager : MonoSingleton<FirebaseManager>
     protected override void OnDestroy()
     {
         // Listeners are dropped before the base teardown so no handler outlives this singleton.
+        FirebaseMessaging.TokenReceived -= TokenReceived;
+        FirebaseMessaging.MessageReceived -= MessageReceived;
         Clear();
         base.OnDestroy();
     }
@@ -303,9 +306,8 @@ public sealed class FirebaseManager : MonoSingleton<FirebaseManager>
             // 의존성에 문제가 있을 경우
             if (dependencyStatus != Firebase.DependencyStatus.Available)
             {
-                // ContinueWith may run off the Unity main thread, so the callback and the
-                // Initialized flag it sets can change from another thread.
-                Firebase.FirebaseApp.FixDependenciesAsync().ContinueWith(task =>
+                // The callback and the Initialized flag it sets change on the main thread.
+                Firebase.FirebaseApp.FixDependenciesAsync().ContinueWithOnMainThread(task =>
                 {
                     // 의존성 재확인
                     dependencyStatus = Firebase.FirebaseApp.CheckDependencies();

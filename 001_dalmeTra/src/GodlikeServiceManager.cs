@@ -224,9 +224,7 @@ public sealed class GodlikeServiceManager : MonoSingleton<GodlikeServiceManager>
         CloseWebView();
         UnityHelper.MonoSingleton<AnalyticsManager>.Instance.GodLikeLoginFail();
         UnityHelper.MonoSingleton<AnalyticsManager>.Instance.GodLikeLoginFail(AppSettings.Instance.currentBuildSettings.MarketCodeName);
-        // FinalFail restarts Login with TryCount at zero, so the retry cycle can repeat without
-        // end.
-        GodLikeLogin();
+        OnAuthenticateCallback.Invoke(false, "Login Failed");
     }
     /**
 	 * Kor: 로그아웃을 수행합니다.
@@ -341,8 +339,7 @@ public sealed class GodlikeServiceManager : MonoSingleton<GodlikeServiceManager>
     {
         if (webView != null)
         {
-            // Only the component is destroyed; the "WebView" GameObject created with it remains.
-            Destroy(webView);
+            Destroy(webView.gameObject);
             webView = null;
         }
     }

@@ -313,7 +313,7 @@ public sealed class IGAWorksManager : MonoSingleton<IGAWorksManager> {
 
     public void SocialResult(bool team, int playerCount)
     {
-        var eventName = "socialvs_begin";
+        var eventName = "socialvs_result";
         var param = (team) ? "team" : string.Empty;
         switch (playerCount)
         {

@@ -102,6 +102,13 @@ public class FacebookManagerTests : GameTest
         Assert.Equal("Di", Fb.TaggableFriends.Single().Name);
         Assert.Equal(new[] { "Bo:http://pic/7", "Cy:" }, Fb.UserFriends.Select(f => f.Name + ":" + f.picture));
 
+        FB.Graph["42"] = "{\"id\":\"42\",\"name\":\"Ann Lee\"}";
+        Fb.QueryUserFriends();
+        Host.Frame();
+        Assert.Equal("friends:True:", calls.Last());
+        Assert.Empty(Fb.UserFriends);
+        calls.RemoveAt(calls.Count - 1);
+
         FB.Graph.Clear();
         Fb.QueryTaggableFriends();
         Fb.QueryUserFriends();

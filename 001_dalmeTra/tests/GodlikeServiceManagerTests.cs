@@ -116,7 +116,7 @@ public class GodlikeServiceManagerTests : GameTest
     }
 
     [Fact]
-    public void FifthAttempt_FinalFail_SendsAnalyticsAndStartsFreshLogin()
+    public void FifthAttempt_FinalFail_SendsAnalyticsAndReportsFailure()
     {
         var godlike = Start();
         godlike.GodLikeLogin();
@@ -127,23 +127,23 @@ public class GodlikeServiceManagerTests : GameTest
             View.HostSendMessage("uniwebview://retry");
         }
         Assert.Equal(2, IgaworksUnityPluginAOS.Events.Count(e => e.Name == "godlike_login_fail"));
-        Assert.Equal(1, godlike.TryCount);
+        Assert.Equal(0, godlike.TryCount);
         Assert.Null(godlike.AccountUserInfo);
         Host.Frame();
-        Assert.True(View.Shown);
-        Assert.Empty(results);
+        Assert.Null(View);
+        Assert.Equal(new[] { "False:Login Failed" }, results);
     }
 
     [Fact]
-    public void PageLoadError_FinalFail()
+    public void PageLoadError_FinalFail_ReportsFailureOnce()
     {
         var godlike = Start();
         UniWebView.HostFailLoad("offline");
         godlike.GodLikeLogin();
-        Host.Frame();
+        Host.Frames(3);
         Assert.Equal(2, IgaworksUnityPluginAOS.Events.Count(e => e.Name == "godlike_login_fail"));
-        Host.Frame();
-        Assert.True(View.Shown);
+        Assert.Equal(new[] { "False:Login Failed" }, results);
+        Assert.Null(View);
     }
 
     [Fact]

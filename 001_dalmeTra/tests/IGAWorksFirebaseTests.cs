@@ -52,10 +52,11 @@ public class IGAWorksFirebaseTests : GameTest
     [InlineData(true, 99, "random")]
     [InlineData(false, 0, "team")]
     [InlineData(false, 4, "4")]
-    public void SocialBeginParameterByCountThenTeam(bool team, int count, string param)
+    public void SocialBeginAndResultParameterByCountThenTeam(bool team, int count, string param)
     {
         IGAWorksManager.Instance.SocialBegin(team, count);
-        Assert.Equal(new[] { F("socialvs_begin", param), R("socialvs_begin", param) }, Events);
+        IGAWorksManager.Instance.SocialResult(team, count);
+        Assert.Equal(new[] { F("socialvs_begin", param), R("socialvs_begin", param), F("socialvs_result", param), R("socialvs_result", param) }, Events);
     }
 
     [Theory]
@@ -151,6 +152,17 @@ public class IGAWorksFirebaseTests : GameTest
         Assert.Equal("u1", FirebaseAnalytics.UserId);
         Assert.Equal("Facebook", FirebaseAnalytics.UserProperties["sign_up_method"]);
         Assert.Equal(("Lobby", "LobbyScene"), (FirebaseAnalytics.ScreenName, FirebaseAnalytics.ScreenClass));
+    }
+
+    [Fact]
+    public void FirebaseInitializesOnTheMainThreadAfterFixingDependencies()
+    {
+        Firebase.FirebaseApp.HostDependenciesMissing = true;
+        var fb = FirebaseManager.Instance;
+        int thread = -1;
+        fb.OnInitialized += () => thread = System.Environment.CurrentManagedThreadId;
+        Assert.True(Host.RunUntil(() => fb.Initialized));
+        Assert.Equal(System.Environment.CurrentManagedThreadId, thread);
     }
 
     [Theory]

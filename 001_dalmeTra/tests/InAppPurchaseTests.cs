@@ -109,11 +109,19 @@ public class InAppPurchaseTests : GameTest
         Iap.UnityPurchasing.HostUnityChannel = unityChannel;
         var iap = Store(typeof(GoogleInAppPurchase), "gem_100");
         Assert.Equal(("True:", "gem_100"), (inits.Single(), iap.GetProductById("gem_100").Id));
+        int pendingAtResult = -1;
+        iap.OnPurchasedResultCallback = result => { pendingAtResult = Iap.UnityPurchasing.HostPending.Count; results.Add(result); };
         var r = Buy(iap, "gem_100");
         Assert.True(r.Success);
+        Assert.Equal((1, 0), (pendingAtResult, Iap.UnityPurchasing.HostPending.Count));
         Assert.Equal(unityChannel, !string.IsNullOrEmpty(r.Signature));
         var receipt = JsonUtility.FromJson<Iap.UnifiedReceipt>(r.Receipt);
         Assert.Equal(("GooglePlay", r.TransactionID, "gem_100"), (receipt.Store, receipt.TransactionID, r.ProductId));
+
+        iap.OnPurchasedResultCallback = null;
+        iap.BuyProduct("gem_100");
+        Host.Frames(3);
+        Assert.Single(Iap.UnityPurchasing.HostPending);
     }
 
     [Fact]

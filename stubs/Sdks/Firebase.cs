@@ -1,4 +1,4 @@
-// Stand-in for Firebase (no Google services here): dependencies available, analytics recorded, messaging from the host.
+// Stand-in for Firebase (no Google services here): dependencies available (or fixed asynchronously when the host marks them missing), analytics recorded, messaging from the host.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,8 +11,19 @@ namespace Firebase
 
     public sealed class FirebaseApp
     {
-        public static DependencyStatus CheckDependencies() => DependencyStatus.Available;
-        public static Task FixDependenciesAsync() => Task.CompletedTask;
+        public static bool HostDependenciesMissing;
+
+        public static DependencyStatus CheckDependencies() => HostDependenciesMissing ? DependencyStatus.UnavailableOther : DependencyStatus.Available;
+        public static Task FixDependenciesAsync() => Task.Run(() => HostDependenciesMissing = false);
+    }
+}
+
+namespace Firebase.Extensions
+{
+    public static class TaskExtension
+    {
+        public static Task ContinueWithOnMainThread(this Task task, Action<Task> continuation)
+            => task.ContinueWith(t => Host.Post(() => continuation(t)));
     }
 }
 

@@ -14,7 +14,7 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable, NonConsumable, Subscription }
     public enum PurchaseFailureReason { PurchasingUnavailable, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-    public enum PurchaseProcessingResult { Complete }
+    public enum PurchaseProcessingResult { Complete, Pending }
     public enum InitializationFailureReason { NoProductsAvailable }
 
     public interface IStoreExtension { }
@@ -35,6 +35,7 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(string productId);
+        void ConfirmPendingPurchase(Product product);
     }
 
     public interface IStoreListener
@@ -132,6 +133,7 @@ namespace UnityEngine.Purchasing
         public static string HostCurrency = "KRW";
         public static readonly Dictionary<string, ProductMetadata> HostMetadata = new Dictionary<string, ProductMetadata>();
         public static readonly HashSet<string> HostUnavailable = new HashSet<string>();
+        public static readonly HashSet<string> HostPending = new HashSet<string>();
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
@@ -153,6 +155,7 @@ namespace UnityEngine.Purchasing
             HostCurrency = "KRW";
             HostMetadata.Clear();
             HostUnavailable.Clear();
+            HostPending.Clear();
         }
     }
 
@@ -190,9 +193,13 @@ namespace UnityEngine.Purchasing
                 string store = Application.platform == RuntimePlatform.IPhonePlayer ? "AppleAppStore" : "GooglePlay";
                 product.transactionID = transactionId;
                 product.receipt = issued[transactionId] = JsonConvert.SerializeObject(new UnifiedReceipt { Store = store, TransactionID = transactionId, Payload = payload });
-                listener.ProcessPurchase(new PurchaseEventArgs(product));
+                UnityPurchasing.HostPending.Add(transactionId);
+                if (listener.ProcessPurchase(new PurchaseEventArgs(product)) == PurchaseProcessingResult.Complete)
+                    ConfirmPendingPurchase(product);
             });
         }
+
+        public void ConfirmPendingPurchase(Product product) => UnityPurchasing.HostPending.Remove(product.transactionID);
 
         public void ValidateReceipt(string transactionId, Action<bool, string, string> callback)
         {

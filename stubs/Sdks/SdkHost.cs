@@ -11,6 +11,7 @@ public static class SdkHost
     {
         UnityEngine.Purchasing.UnityPurchasing.HostReset();
         Facebook.Unity.FB.HostReset();
+        Firebase.FirebaseApp.HostDependenciesMissing = false;
         Firebase.Analytics.FirebaseAnalytics.HostReset();
         Firebase.Messaging.FirebaseMessaging.HostReset();
         IgaworksUnityAOS.IgaworksUnityPluginAOS.HostReset();

@@ -194,7 +194,7 @@ namespace dalmeTra.BlueMarbleM.Client.InAppPurchase
 				Debug.Log("Receipt: " + args.purchasedProduct.receipt);
 			}
 
-			return PurchaseProcessingResult.Complete;
+			return (this.OnPurchasedResultCallback != null) ? PurchaseProcessingResult.Complete : PurchaseProcessingResult.Pending;
 		}
 	}
 }

@@ -215,6 +215,7 @@ namespace dalmeTra.BlueMarbleM.Client.InAppPurchase
 							};
 
 							this.OnPurchasedResultCallback.Invoke(purchasedResult);
+							controller.ConfirmPendingPurchase(args.purchasedProduct);
 						}
 						else
 						{
@@ -253,7 +254,8 @@ namespace dalmeTra.BlueMarbleM.Client.InAppPurchase
 				}
 			}
 
-			return PurchaseProcessingResult.Complete;
+			// The store completes the purchase only once its result was handed on; a validated one is confirmed above.
+			return (this.OnPurchasedResultCallback != null && this.unityChannelExtensions == null) ? PurchaseProcessingResult.Complete : PurchaseProcessingResult.Pending;
 		}
 
 		[System.Serializable]
