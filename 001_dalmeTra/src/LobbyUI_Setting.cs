@@ -642,7 +642,7 @@ public class LobbyUI_Setting : ViewController
 
     public void OnClickChatTextModify()
     {
-		var ui_chat = ViewControllerMGR.Instance.LoadAndInstantiate(AssetBundlePathes.Ui_Prefab_Popup, "UI_ChatTextModifyPopup", GameCommon.m_UiCenter, null, null, null, true);
+		ViewControllerMGR.Instance.LoadAndInstantiate(AssetBundlePathes.Ui_Prefab_Popup, "UI_ChatTextModifyPopup", GameCommon.m_UiCenter, null, null, null, true);
     }
   
     void OnClickHeroSummonChange(UIToggle toggle)
@@ -1108,7 +1108,6 @@ public class LobbyUI_Setting : ViewController
     public void OnClickBtnTerms()
 	{
 		string channel = "A";
-		channel = "A";
 
 		var server = SingletonGO<NetworkMGR>.Instance.GetServerbyGroup(6);
 		string url = string.Format ("{0}?uId={1}&appVer={2}&device={3}&market={4}&lang={5}", server.Address, SingletonGO<UserAccount>.Instance.UserInfo.UserId, AppSettings.Instance.ApplicationVersion, channel, AppSettings.Instance.currentBuildSettings.market.ToString(), AppSettings.Instance.CurrentLanguage.ToString ());
@@ -1118,7 +1117,6 @@ public class LobbyUI_Setting : ViewController
     public void OnClickBtnCafeQuestion()
     {
         string channel = "A";
-		channel = "A";
 
 		var server = SingletonGO<NetworkMGR>.Instance.GetServerbyGroup(8);
 		string url = string.Format ("{0}/cs/onetoone?uId={1}&appVer={2}&device={3}&market={4}&lang={5}", server.Address, SingletonGO<UserAccount>.Instance.UserInfo.UserId, AppSettings.Instance.ApplicationVersion, channel, AppSettings.Instance.currentBuildSettings.market.ToString(), AppSettings.Instance.CurrentLanguage.ToString ());
@@ -1133,7 +1131,6 @@ public class LobbyUI_Setting : ViewController
     public void OnClickBtnPrivacPolicy()
     {
 		string channel = "A";
-		channel = "A";
 
 		var server = SingletonGO<NetworkMGR>.Instance.GetServerbyGroup(7);
 		string url = string.Format ("{0}?uId={1}&appVer={2}&device={3}&market={4}&lang={5}", server.Address, SingletonGO<UserAccount>.Instance.UserInfo.UserId, AppSettings.Instance.ApplicationVersion, channel, AppSettings.Instance.currentBuildSettings.market.ToString(), AppSettings.Instance.CurrentLanguage.ToString ());
