@@ -2998,21 +2998,21 @@ public sealed class AnalyticsManager : MonoSingleton<AnalyticsManager>
 		if (SingletonGO<UserAccount>.Instance.CurrentChallengeInfo.ChallengeType.Equals("CHALL_HERO") == true)
 		{
 			// A missing oopart slot stays -1, which GetOpartsName turns into an empty name.
-			int oppartIndex1 = -1;
+			int opartsIndex1 = -1;
 			if (SingletonGO<UserAccount>.Instance.CurrentChallengeInfo.SelectOopartsIndices != null)
 			{
 				if (SingletonGO<UserAccount>.Instance.CurrentChallengeInfo.SelectOopartsIndices.Length > 0)
 				{
-					oppartIndex1 = SingletonGO<UserAccount>.Instance.CurrentChallengeInfo.SelectOopartsIndices[0];
+					opartsIndex1 = SingletonGO<UserAccount>.Instance.CurrentChallengeInfo.SelectOopartsIndices[0];
 				}
 			}
 
-			int oppartIndex2 = -1;
+			int opartsIndex2 = -1;
 			if (SingletonGO<UserAccount>.Instance.CurrentChallengeInfo.SelectOopartsIndices != null)
 			{
 				if (SingletonGO<UserAccount>.Instance.CurrentChallengeInfo.SelectOopartsIndices.Length > 1)
 				{
-					oppartIndex2 = SingletonGO<UserAccount>.Instance.CurrentChallengeInfo.SelectOopartsIndices[1];
+					opartsIndex2 = SingletonGO<UserAccount>.Instance.CurrentChallengeInfo.SelectOopartsIndices[1];
 				}
 			}
 
@@ -3020,8 +3020,8 @@ public sealed class AnalyticsManager : MonoSingleton<AnalyticsManager>
 			DebugUtils.Log("[Firebase] chall_hero_result chero_hero_name --------" + GetResHeroName(tempChallengeKindInfo.BasicHeroIdx));
 			DebugUtils.Log("[Firebase] chall_hero_result cchar_lose_cnt ---------" + (isWin ? SingletonGO<UserAccount>.Instance.CurrentChallengeInfo.LoseCount : SingletonGO<UserAccount>.Instance.CurrentChallengeInfo.LoseCount + 1));
 			DebugUtils.Log("[Firebase] chall_hero_result cchar_choose_hero_name --" + GetHeroName(SingletonGO<UserAccount>.Instance.CurrentChallengeInfo.SelectHeroIndex));
-			DebugUtils.Log("[Firebase] chall_hero_result cchar_choose_ooparts1_name -" + GetOpartsName(oppartIndex1));
-			DebugUtils.Log("[Firebase] chall_hero_result cchar_choose_ooparts2_name -" + GetOpartsName(oppartIndex2));
+			DebugUtils.Log("[Firebase] chall_hero_result cchar_choose_ooparts1_name -" + GetOpartsName(opartsIndex1));
+			DebugUtils.Log("[Firebase] chall_hero_result cchar_choose_ooparts2_name -" + GetOpartsName(opartsIndex2));
 			DebugUtils.Log("[Firebase] chall_hero_result chero_winlose ---------" + (isWin ? 1 : -1));
 			DebugUtils.Log("[Firebase] chall_hero_result chero_clearcond ---------" + resultType);
 			DebugUtils.Log("[Firebase] chall_hero_result chero_turns ---------" + lastTurn);
@@ -3030,8 +3030,8 @@ public sealed class AnalyticsManager : MonoSingleton<AnalyticsManager>
 				new Parameter("chero_hero_name", GetResHeroName(tempChallengeKindInfo.BasicHeroIdx)),			// [RES_HERO_XXXXX]xxxxx
 				new Parameter("cchar_lose_cnt", (isWin ? SingletonGO<UserAccount>.Instance.CurrentChallengeInfo.LoseCount : SingletonGO<UserAccount>.Instance.CurrentChallengeInfo.LoseCount + 1)),
 				new Parameter("cchar_choose_hero_name", GetHeroName(SingletonGO<UserAccount>.Instance.CurrentChallengeInfo.SelectHeroIndex)),         // [RES_HERO_XXXXX]xxxxx
-				new Parameter("cchar_choose_ooparts1_name", GetOpartsName(oppartIndex1)),								// [RES_OOPARTS_XXXXX]xxxxx
-				new Parameter("cchar_choose_ooparts2_name", GetOpartsName(oppartIndex2)),								// [RES_OOPARTS_XXXXX]xxxxx
+				new Parameter("cchar_choose_ooparts1_name", GetOpartsName(opartsIndex1)),								// [RES_OOPARTS_XXXXX]xxxxx
+				new Parameter("cchar_choose_ooparts2_name", GetOpartsName(opartsIndex2)),								// [RES_OOPARTS_XXXXX]xxxxx
 				new Parameter("chero_winlose", (isWin ? 1 : -1)),
 				new Parameter("chero_clearcond", resultType),
 				new Parameter("chero_turns", lastTurn),
@@ -3750,7 +3750,6 @@ public sealed class AnalyticsManager : MonoSingleton<AnalyticsManager>
 
 		// The Firebase value is the floor of the band holding the amount. Anything under 100
 		// becomes 0 and anything from 99999999 up is capped there. For example, 4200 gives 3000.
-		string target = string.Empty;
 		long newValue = 0;
 		if (marbleGem >= 99999999) { newValue = 99999999; }
 		else
@@ -3802,7 +3801,6 @@ public sealed class AnalyticsManager : MonoSingleton<AnalyticsManager>
 			return;
 		}
 
-		string targetName = string.Empty;
 		long newValue = 0;
 		// Same floor-of-band scheme with a 1000 minimum. For example, 6500000 gives 5000000 and
 		// 999 gives 0.
@@ -3868,7 +3866,6 @@ public sealed class AnalyticsManager : MonoSingleton<AnalyticsManager>
 			return;
 		}
 
-		string targetName = string.Empty;
 		long newValue = 0;
 		// Bands step by 10 below 100 and by 100 up to 500. Under 5 gives 0, and 95 gives 90.
 		if (target >= 99999999) { newValue = 99999999; }
