@@ -454,7 +454,7 @@ public sealed class FacebookManager : MonoSingleton<FacebookManager>
                 LastResult = ResultType.Success;
 
                 // A success with no "to" entry sets LastResult but never calls the callback.
-                if (resultDeserializeObject.Contains("to") && resultDeserializeObject["to"] != null && resultDeserializeObject["to"] != null)
+                if (resultDeserializeObject.Contains("to") && resultDeserializeObject["to"] != null)
                 {
                     string to = resultDeserializeObject["to"].ToString();
 
