@@ -391,12 +391,12 @@ public sealed class GodlikeServiceManager : MonoSingleton<GodlikeServiceManager>
     bool GetLoginAccount(out AccountInfo accountInfo)
     {
         accountInfo = null;
-        AccountInfo UserEventPrefsList = ComUtils.LoadInfoPrefs<AccountInfo>("GodLike", true);
+        AccountInfo storedAccountInfo = ComUtils.LoadInfoPrefs<AccountInfo>("GodLike", true);
 
         // A missing save is treated as an empty account, so any cookie token differs from it and
         // counts as new.
-        if (UserEventPrefsList == null)
-            UserEventPrefsList = new AccountInfo();
+        if (storedAccountInfo == null)
+            storedAccountInfo = new AccountInfo();
 
 
         string cookie_account_id = UniWebView.GetCookie(ServiceURLs.Login, AccountInfo.Kies.AccountId);
@@ -412,26 +412,26 @@ public sealed class GodlikeServiceManager : MonoSingleton<GodlikeServiceManager>
                                          cookie_token);
         }
         UnityEngine.Debug.LogError("accountInfo      ::      " + accountInfo);
-        UnityEngine.Debug.LogError("UserEventPrefsList      ::      " + UserEventPrefsList);
+        UnityEngine.Debug.LogError("storedAccountInfo      ::      " + storedAccountInfo);
 
         if (accountInfo != null)
             UnityEngine.Debug.LogError("accountInfo.tocken      ::      " + (string.IsNullOrEmpty(accountInfo.tocken) ? "(empty)" : "****"));
-        if (UserEventPrefsList != null)
-            UnityEngine.Debug.LogError("UserEventPrefsList.tocken      ::      " + (string.IsNullOrEmpty(UserEventPrefsList.tocken) ? "(empty)" : "****"));
+        if (storedAccountInfo != null)
+            UnityEngine.Debug.LogError("storedAccountInfo.tocken      ::      " + (string.IsNullOrEmpty(storedAccountInfo.tocken) ? "(empty)" : "****"));
 
         // When the cookie token equals the saved one, this returns false, so an unchanged login is
         // reported as not found.
-        return (accountInfo != null && UserEventPrefsList != null && accountInfo.tocken != UserEventPrefsList.tocken);
+        return (accountInfo != null && storedAccountInfo != null && accountInfo.tocken != storedAccountInfo.tocken);
 
     }
 
     bool HasLoginAccount()
     {
         AccountInfo accountInfo = null;
-        AccountInfo UserEventPrefsList = ComUtils.LoadInfoPrefs<AccountInfo>("GodLike", true);
+        AccountInfo storedAccountInfo = ComUtils.LoadInfoPrefs<AccountInfo>("GodLike", true);
 
-        if (UserEventPrefsList == null)
-            UserEventPrefsList = new AccountInfo();
+        if (storedAccountInfo == null)
+            storedAccountInfo = new AccountInfo();
 
 
         string cookie_account_id = UniWebView.GetCookie(ServiceURLs.Login, AccountInfo.Kies.AccountId);
@@ -457,10 +457,10 @@ public sealed class GodlikeServiceManager : MonoSingleton<GodlikeServiceManager>
     bool TestLoginAccount()
     {
         AccountInfo accountInfo = null;
-        AccountInfo UserEventPrefsList = ComUtils.LoadInfoPrefs<AccountInfo>("GodLike", true);
+        AccountInfo storedAccountInfo = ComUtils.LoadInfoPrefs<AccountInfo>("GodLike", true);
 
-        if (UserEventPrefsList == null)
-            UserEventPrefsList = new AccountInfo();
+        if (storedAccountInfo == null)
+            storedAccountInfo = new AccountInfo();
 
 
         string cookie_account_id = UniWebView.GetCookie(ServiceURLs.Login, AccountInfo.Kies.AccountId);
