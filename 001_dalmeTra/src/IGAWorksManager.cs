@@ -903,39 +903,39 @@ public sealed class IGAWorksManager : MonoSingleton<IGAWorksManager> {
     /// </summary>
     public void ArenaPlayCount(long target)
     {
-        var num = 1;
+        var bucket = 1;
         if (target >= 99999)
-            num = 99999;
+            bucket = 99999;
         else if (target >= 15000)
-            num = 15000;
+            bucket = 15000;
         else if (target >= 1000)
-            num = 1000;
+            bucket = 1000;
         else if (target >= 700)
-            num = 700;
+            bucket = 700;
         else if (target >= 400)
-            num = 400;
+            bucket = 400;
         else if (target >= 200)
-            num = 200;
+            bucket = 200;
         else if (target >= 100)
-            num = 100;
+            bucket = 100;
         else if (target >= 70)
-            num = 70;
+            bucket = 70;
         else if (target >= 40)
-            num = 40;
+            bucket = 40;
         else if (target >= 30)
-            num = 30;
+            bucket = 30;
         else if (target >= 20)
-            num = 20;
+            bucket = 20;
         else if (target >= 10)
-            num = 10;
+            bucket = 10;
         else if (target >= 5)
-            num = 5;
+            bucket = 5;
         else if (target >= 3)
-            num = 3;
+            bucket = 3;
 
         // Only the bucket value goes into the cohort name, so callers must not expect the exact
         // count to reach the service.
-        var key = string.Format("vs_{0}_times", num);
+        var key = string.Format("vs_{0}_times", bucket);
         SetCustomCohort(key);
     }
 
