@@ -52,9 +52,9 @@ namespace Firebase.Analytics
 
         public static void SetAnalyticsCollectionEnabled(bool enabled) => CollectionEnabled = enabled;
         public static void LogEvent(string name) => LogEvent(name, new Parameter[0]);
-        public static void LogEvent(string name, string parameterName, int parameterValue) => LogEvent(name, new Parameter(parameterName, (long)parameterValue));
+        public static void LogEvent(string name, string parameterName, int parameterValue) => LogEvent(name, new Parameter(parameterName, parameterValue));
         public static void LogEvent(string name, string parameterName, long parameterValue) => LogEvent(name, new Parameter(parameterName, parameterValue));
-        public static void LogEvent(string name, string parameterName, double parameterValue) => LogEvent(name, new Parameter(parameterName, (object)parameterValue));
+        public static void LogEvent(string name, string parameterName, double parameterValue) => LogEvent(name, new Parameter(parameterName, parameterValue));
         public static void LogEvent(string name, string parameterName, string parameterValue) => LogEvent(name, new Parameter(parameterName, parameterValue));
 
         public static void LogEvent(string name, params Parameter[] parameters)
